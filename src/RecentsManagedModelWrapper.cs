@@ -1,0 +1,10 @@
+internal class RecentsManagedModelWrapper : WindowsUI.IRecentsManagedModelWrapper
+{
+    public unsafe RecentsManagedModelWrapper(IFileRepresentationModel* model)
+    {
+        m_pNativeModel = null;
+        m_pNativeModel = model;
+    }
+
+    private unsafe IFileRepresentationModel* m_pNativeModel;
+}

@@ -1,0 +1,23 @@
+using System.Windows;
+using System.Windows.Controls;
+
+using System.Windows.Interop;
+
+
+namespace WPFC
+{
+    // WPFCのボタン用拡張ヘルパー
+    public partial class WPFCButton
+        : Button
+    {
+        public static void OnDropdownMouseDown(object sender, RoutedEventArgs e)
+        {
+            e.Handled = true;
+        }
+
+        public static void OnDropdownMouseUp(object sender, RoutedEventArgs e)
+        {
+            OpenDropdownMenu(WPFCHelper.FindVisualParent(sender as System.Windows.DependencyObject, typeof(Button)) as Button);
+        }
+    }
+}

@@ -1,0 +1,4 @@
+namespace WPFC
+{
+    unsafe delegate void RefreshDelegate();
+}
