@@ -390,6 +390,40 @@ namespace WPFC
             return result;
         }
 
+        public static unsafe bool SetImageObjectWithPNG(Image imageObject)
+        {
+            WPFCTag tag = imageObject.Tag as WPFCTag;
+            Debug.Assert(tag != null, "WPFCHelper::SetImageObjectWithPNG() needs to have a valid tag property!");
+            ushort* nID = (ushort*)(ushort)(tag.GetImageID());
+
+            fixed (char* type = "PNG")
+            {
+                void* hInst = Module1.AfxFindResourceHandle(nID, (ushort*)type);
+                void* hResource = Module1.FindResourceW(hInst, nID, (ushort*)type);
+                if (hResource == null)
+                    return false;
+
+                return SetImageObjectWithPNG(imageObject, (byte*)Module1.LockResource(Module1.LoadResource(hInst, hResource)), Module1.SizeofResource(hInst, hResource));
+            }
+        }
+
+        public static unsafe bool SetImageObjectWithIcon(Image imageObject)
+        {
+            WPFCTag tag = imageObject.Tag as WPFCTag;
+            Debug.Assert(tag != null, "WPFCHelper::SetImageObjectWithIcon() needs to have a valid tag property!");
+            ushort* nID = (ushort*)(ushort)(tag.GetImageID());
+
+            HICON__* hIcon = (HICON__*)Module1.LoadImageW(Module1.AfxFindResourceHandle(nID, (ushort*)14), nID, (uint)1, 0, 0, (uint)0x40);
+            if (hIcon == null)
+                return false;
+
+            Image image = ImageFromHIcon(hIcon);
+            imageObject.Source = image.Source;
+            imageObject.Width = image.Width;
+            imageObject.Height = image.Height;
+            return true;
+        }
+
         public static unsafe bool SetImageObjectWithPNG(Image imageObject, byte* pBuffer, uint bufferSize)
         {
             System.Windows.Media.Imaging.BitmapImage bitmap = new System.Windows.Media.Imaging.BitmapImage();
@@ -498,7 +532,7 @@ namespace WPFC
             HWND__* hWnd = null;
             if (window != null)
             {
-                hWnd = window.GetDelegateHwnd();
+                hWnd = (HWND__*)window.GetDelegateHwnd();
 
                 if (window.TabWindow)
                 {
@@ -515,7 +549,7 @@ namespace WPFC
                         hWnd = WPFCHelper.GetTabItemHwnd(hWnd, @object);
                         if (hWnd == null)
                         {
-                            hWnd = window.GetDelegateHwnd();
+                            hWnd = (HWND__*)window.GetDelegateHwnd();
                         }
                     }
                 }
@@ -526,6 +560,21 @@ namespace WPFC
             }
 
             return hWnd;
+        }
+
+        // The page window of the object's tab item: the index-th child of the window
+        public static unsafe HWND__* GetTabItemHwnd(HWND__* hWnd, object @object)
+        {
+            TabItem tabItem = WPFCHelper.GetTabItemFromObject(@object);
+            if (tabItem == null)
+                return null;
+
+            int pageIndex = ItemsControl.ItemsControlFromItemContainer(tabItem).ItemContainerGenerator.IndexFromContainer(tabItem);
+            HWND__* hPage = Module1.GetWindow(hWnd, 5 /*GW_CHILD*/);
+            for (int i = 0; i < pageIndex && hPage != null; i++)
+                hPage = Module1.GetWindow(hPage, 2 /*GW_HWNDNEXT*/);
+
+            return hPage;
         }
 
         public static System.ValueType GetRectOfObject(FrameworkElement elem)

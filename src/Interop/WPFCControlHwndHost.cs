@@ -69,6 +69,12 @@ namespace WPFC
             return 0;
         }
 
+        // A hosted control's parent is a host window, whose GWL_USERDATA BuildWindowCore set
+        unsafe public static int IsHostedControl(Interop.CWnd *pWnd)
+        {
+            return F.GetWindowLongW(F.GetParent(pWnd->m_hWnd), Common.GWL_USERDATA) != 0 ? 1 : 0;
+        }
+
         protected override unsafe HandleRef BuildWindowCore(HandleRef hwndParent )
         {
             HandleRef href = base.BuildWindowCore(hwndParent);

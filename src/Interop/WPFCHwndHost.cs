@@ -23,6 +23,17 @@ namespace WPFC
         {
             mInitFocus = value;
         }
+        // The host child window starts hidden; OnTimer shows it and sets the first focus
+        protected override unsafe HandleRef BuildWindowCore(HandleRef hwndParent)
+        {
+            mHostHwnd = F.CreateWindowExW(0, "STATIC", null, Common.WS_CHILD | Common.WS_CLIPCHILDREN, 0, 0, 0, 0, (Interop.HWND__*)hwndParent.Handle, null, null, null);
+            this.Visibility = Visibility.Hidden;
+            DispatcherTimer timer = new DispatcherTimer();
+            timer.Tick += OnTimer;
+            timer.Start();
+            return new HandleRef(this, (IntPtr)mHostHwnd);
+        }
+
         protected override unsafe void DestroyWindowCore(HandleRef hwnd)
         {
             F.DestroyWindow(mHostHwnd);

@@ -45,6 +45,12 @@ internal partial class ManagedError : WindowsUI.IError, IDisposable
 		__finalize();
 	}
 
+	private unsafe void __finalize()
+	{
+		Module1.imk(m_pError);
+		m_pError = null;
+	}
+
 	[HandleProcessCorruptedStateExceptions]
 	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
 	{

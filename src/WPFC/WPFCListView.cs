@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Windows.Controls;
@@ -46,6 +47,14 @@ namespace WPFC
         {
             MovingSrcRow = -1;
             MovingDstRow = -1;
+        }
+
+        public static unsafe void OnSelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            int unique_id = WPFCHelper.GetObjectID(sender);
+            HWND__* hWnd = WPFCHelper.GetObjectHwnd(sender);
+            WPFCWindow wndCtrl = WPFCHelper.GetWindow(sender) as WPFCWindow;
+            wndCtrl.DispatchMessage(0x0111 /*WM_COMMAND*/, (ushort)unique_id | (ushort)WindowsMessageF.LBN_SELCHANGE << 16, hWnd, isSynchronous: false, sender);
         }
 
         public static unsafe void OnColumnHeaderClick(object sender, RoutedEventArgs e)
@@ -168,7 +177,7 @@ namespace WPFC
             Image imgCtrl = sender as Image;
             if (imgCtrl != null)
             {
-                ListView lview = WPFCHelper.FindVisualParent(imgCtrl, typeof(ListView));
+                ListView lview = WPFCHelper.FindVisualParent(imgCtrl, typeof(ListView)) as ListView;
                 if (lview != null)
                     if (IsDragIcon(imgCtrl))
                         lview.Cursor = Module1.GetListViewCursor(lview, WPFCListCtrl.CURSOR4LISTVIEW.CURSOR_DRAG);
@@ -182,7 +191,7 @@ namespace WPFC
             // Only remove the drag cursor if we are not performing a drag operation
             if (image != null)
             {
-                ListView lview = WPFCHelper.FindVisualParent(image, typeof(ListView));
+                ListView lview = WPFCHelper.FindVisualParent(image, typeof(ListView)) as ListView;
                 if (lview != null)
                     if (e.LeftButton != MouseButtonState.Pressed || MovingSrcRow == -1)
                         lview.Cursor = Module1.GetListViewCursor(lview, WPFCListCtrl.CURSOR4LISTVIEW.CURSOR_NONE);
@@ -208,12 +217,25 @@ namespace WPFC
             }
         }
 
+        // Starts moving the image's row
+        public static void OnMouseLeftButtonDownImage(object sender, MouseButtonEventArgs e)
+        {
+            ListViewItem lviewItem = Module1.FindListViewItem(sender);
+            if (lviewItem != null)
+            {
+                ListView lview = WPFCHelper.FindVisualParent(lviewItem, typeof(ListView)) as ListView;
+                MovingSrcRow = lview.ItemContainerGenerator.IndexFromContainer(lviewItem);
+                lview.Cursor = Module1.GetListViewCursor(lview, WPFCListCtrl.CURSOR4LISTVIEW.CURSOR_DRAG);
+                CreateDragFeedbackSeparator(lview);
+            }
+        }
+
         public static void OnMouseLeftButtonUpImage(object sender, MouseButtonEventArgs e)
         {
             Image image = sender as Image;
             if (image != null)
             {
-                ListView lview = WPFCHelper.FindVisualParent(image, typeof(ListView));
+                ListView lview = WPFCHelper.FindVisualParent(image, typeof(ListView)) as ListView;
                 if (lview != null)
                     lview.Cursor = Module1.GetListViewCursor(lview, WPFCListCtrl.CURSOR4LISTVIEW.CURSOR_NONE);
             }
@@ -263,6 +285,23 @@ namespace WPFC
                     }
                 }
             }
+        }
+
+        // Sends the left button down to the list's native window, at (x, y) or, for -1, the event's point
+        static unsafe void NotifyXPALMouseDown(ListView lview, MouseButtonEventArgs e, int x, int y)
+        {
+            Point point = e.GetPosition(lview);
+            if (x == -1)
+                x = (int)point.X;
+            if (y == -1)
+                y = (int)point.Y;
+            Module1.SendMessageW(WPFCHelper.GetObjectHwnd(lview), 0x0201 /*WM_LBUTTONDOWN*/, 0x0001 /*MK_LBUTTON*/, (ushort)y << 16 | (ushort)x);
+        }
+
+        // The drag icon is the image that sits in a row
+        static bool IsDragIcon(Image image)
+        {
+            return Module1.FindListViewItem(image) != null;
         }
 
         static int GetColumnIndex(GridView gview, string columnName)
@@ -334,6 +373,15 @@ namespace WPFC
                 layer.Remove(visualFeedBackOnDrag);
                 visualFeedBackOnDrag = null;
             }
+        }
+    }
+
+    public static class ListViewItemExtension
+    {
+        public static void FocusToListViewItem(this ListViewItem item)
+        {
+            item.BringIntoView();
+            item.Focus();
         }
     }
 

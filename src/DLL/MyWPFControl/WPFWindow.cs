@@ -11,7 +11,7 @@ using System.Windows.Interop;
 
 namespace WPFC
 {
-    public partial class WPFCWindow : Window
+    public unsafe partial class WPFCWindow : Window
     {
         public WPFCWindow(bool useCustomIcon)
             :base()
@@ -42,6 +42,9 @@ namespace WPFC
             mCancelObjectID = 2;
             mCancelButton = null;
             mDefaultButton = null;
+
+            Loaded += OnLoaded;
+            KeyDown += OnKeyDown;
         }
         public bool ContextHelp
         {
@@ -110,7 +113,7 @@ namespace WPFC
             IntPtr hWin32Parent = GetDelegateHwnd();
             if (@object != null)
             {
-                IntPtr hWin32 = WPFCHelper.GetObjectHwnd(@object);
+                IntPtr hWin32 = (IntPtr)WPFCHelper.GetObjectHwnd(@object);
                 if (hWin32 != IntPtr.Zero)
                     hWin32Parent = NativeMethods.GetParent(hWin32);
             }
@@ -125,10 +128,19 @@ namespace WPFC
 
             return 0;
         }
+        public int DispatchMessage(int message, int wParam, HWND__* hWnd, bool isSynchronous, object @object)
+        {
+            return DispatchMessage((uint)message, (uint)wParam, (int)hWnd, !isSynchronous, @object);
+        }
         public IntPtr GetDelegateHwnd()
         {
             Debug.Assert(mDelegateHwnd != IntPtr.Zero);
             return mDelegateHwnd;
+        }
+        // The native side hands in the window that stands behind this one
+        public void SetDelegateHwnd(IntPtr hWnd)
+        {
+            mDelegateHwnd = hWnd;
         }
         // Private wpfc variables
         private bool bContextHelp;
@@ -322,7 +334,8 @@ namespace WPFC
 
         public Button GetCancelButton(object parent)
         {
-            return mCancelButton;
+            Button cancelButton = mCancelButton;
+            return cancelButton != null ? cancelButton : GetButton(parent, "IsCancel");
         }
 
         public void SetDefaultButton(Button btn, bool isDefault)
@@ -446,6 +459,13 @@ namespace WPFC
             base.OnRender(drawingContext);
             DispatchMessage(15, 0, 0, true, null);
         }
+        // The main layout grid is the content; a tab window's tabs are the first TabControl in it
+        protected override void OnContentChanged(object oldContent, object newContent)
+        {
+            base.OnContentChanged(oldContent, newContent);
+            mGrid = newContent as Grid;
+            mTabControl = WPFCHelper.FindChildFromLogicalTree(newContent, typeof(TabControl)) as TabControl;
+        }
         protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
         {
             // ignore all programatic calls to Close for user input
@@ -494,9 +514,22 @@ namespace WPFC
                 DispatchMessage(16, 0, 0, true, null);
             mCloseByCommand = true; // reset variable
         }
+        // Keeps the element's tag as a WPFCTag and gives a control with an ID its native shadow window
+        private void CreateNativeControlHwnd(FrameworkElement element, IntPtr hNativeParent)
+        {
+            if (element.Tag is string)
+                element.Tag = new WPFCTag(element);
+
+            WPFCTag tag = element.Tag as WPFCTag;
+            if (tag != null && tag.GetControlID() != 0 && Module1.GetDlgItem((HWND__*)hNativeParent, tag.GetControlID()) == null)
+            {
+                Module1.CreateWindowExW((int)tag.GetExStyle(), "STATIC", null, (int)tag.GetStyle() | Common.WS_CHILD, 0, 0, 0, 0,
+                                        (HWND__*)hNativeParent, (void*)tag.GetControlID(), null, null);
+            }
+        }
         private void DestroyNativeControlHwnd(FrameworkElement element, IntPtr hNativeParent)
         {
-            IntPtr hWin32 = WPFCHelper.GetObjectHwnd(element);
+            IntPtr hWin32 = (IntPtr)WPFCHelper.GetObjectHwnd(element);
             if (hWin32 != IntPtr.Zero)
             {
                 NativeMethods.DestroyWindow(hWin32);
@@ -528,6 +561,13 @@ namespace WPFC
 
         private void OnKeyDown(object sender, KeyEventArgs e)
         {
+            Key key = e.Key == Key.System ? e.SystemKey : e.Key; // Alt combinations come as Key.System
+            int cmd = GetAcceleratorCmd(GetDelegateHwnd(), GetCurrentModifier(), key);
+            if (cmd != 0)
+            {
+                DispatchMessage(Common.WM_COMMAND, (uint)cmd | 1 << 16, 0, false, null); // HIWORD 1: from an accelerator
+                e.Handled = true;
+            }
         }
 
         private bool ButtonWithProperty(Button btn, string propName)
@@ -560,7 +600,7 @@ namespace WPFC
             accKey.mModifierKey = modifier;
             accKey.mAcceleratorKey = KeyInterop.KeyFromVirtualKey(key);
             accKey.mCommandID = cmd;
-            accKey.mHwnd = hwnd;
+            accKey.mHwnd = (HWND__*)hwnd;
             mAccKeys.Add(accKey);
         }
         private int GetAcceleratorCmd(IntPtr hwnd, int modifier, Key key)
@@ -569,7 +609,7 @@ namespace WPFC
             for (int i = 0; i < mAccKeys.Count; ++i)
             {
                 RegisteredAcceleratorKey acc = mAccKeys[i];
-                if (acc.mAcceleratorKey == key && acc.mHwnd == hwnd && acc.mModifierKey == modifier)
+                if (acc.mAcceleratorKey == key && acc.mHwnd == (HWND__*)hwnd && acc.mModifierKey == modifier)
                     return acc.mCommandID;
             }
             return 0;
@@ -585,6 +625,20 @@ namespace WPFC
                     mTabControl.SelectionChanged -= OnTabSelectionChanged; // Unregister
             }
         }
+        // Tells the delegate window that the window's own tab control changed its page
+        private void OnTabSelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            if (e.OriginalSource != mTabControl)
+                return; // bubbled up from a selector inside a page
+
+            IntPtr* nmhdr = stackalloc IntPtr[3]; // NMHDR: hwndFrom, idFrom, code
+            nmhdr[0] = (IntPtr)WPFCHelper.GetObjectHwnd(mTabControl);
+            nmhdr[1] = (IntPtr)WPFCHelper.GetObjectID(mTabControl);
+            *(int*)(nmhdr + 2) = TCN_SELCHANGE;
+            DispatchMessage(WM_NOTIFY, (uint)WPFCHelper.GetObjectID(mTabControl), (int)nmhdr, false, null);
+        }
+        private const uint WM_NOTIFY = 0x004E;
+        private const int TCN_SELCHANGE = -551;
         // This allows XPWindow to hide close command when the custom close event is registered from Close Event
         public bool IsClosedBySysCommand()
         {

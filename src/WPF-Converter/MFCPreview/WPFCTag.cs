@@ -399,6 +399,7 @@ namespace WPFC
 
         void ParseStyle(String valueString)
         {
+            InitStyleDictionary();
             String[] arguments = valueString.Replace(" ", "").Split("|".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
 
 	        for (int i = 0; i < arguments.Length; ++i)
