@@ -15,7 +15,8 @@ class ContainerDataTransferModelInterop : IContainerDataTransferManagedModelWrap
         mNativeModel = model;
     }
 
-    public virtual void DoTransfer()
+    public virtual unsafe void DoTransfer()
     {
+        mNativeModel->DoTransfer();
     }
 }
