@@ -124,6 +124,11 @@ namespace WPFC
             return result;
         }
 
+        protected override unsafe void SetControlFocus()
+        {
+            F.SetFocus(mControlHwnd);
+        }
+
         protected override bool TranslateAcceleratorCore(ref MSG msg, ModifierKeys modifiers)
         {
             return false;
