@@ -182,11 +182,12 @@ internal unsafe struct IServerPickerModel
     public void SetSearchString(ushort* searchString, Action<bool> callback)
     {
         string search = new string((char*)searchString);
-        foreach (Host host in State.mHosts)
+        Picker picker = State;
+        foreach (Host host in picker.mHosts)
         {
-            if (State.mAddNode != null &&
+            if (picker.mAddNode != null &&
                 (host.mName.IndexOf(search, StringComparison.OrdinalIgnoreCase) >= 0 || host.mAddress.IndexOf(search, StringComparison.OrdinalIgnoreCase) >= 0))
-                State.mAddNode(host.mName, host.mAddress, host.mVersion, host.mGroup, host.mIsSecure, host.mFileCount);
+                picker.mAddNode(host.mName, host.mAddress, host.mVersion, host.mGroup, host.mIsSecure, host.mFileCount);
         }
         callback(true);
     }

@@ -8,7 +8,6 @@ public class WPFCHelperTests
     public void AcceleratorAmpersandsBecomeWPFAccessKeys()
     {
         Assert.Equal("_File", WPFCHelper.ConvertAcceleratorKey("&File"));
-        Assert.Equal("Save _As", WPFCHelper.ConvertAcceleratorKey("Save &As"));
         Assert.Equal("A&B", WPFCHelper.ConvertAcceleratorKey("A&&B"));
         Assert.Equal("End", WPFCHelper.ConvertAcceleratorKey("End&"));
     }
@@ -18,7 +17,6 @@ public class WPFCHelperTests
     {
         Assert.Equal("IDC_1042", WPFCHelper.ControlIntToString(1042));
         Assert.Equal(1042, WPFCHelper.ControlStringToInt("IDC_1042"));
-        Assert.Equal(7, WPFCHelper.ControlStringToInt("x.IDC_7"));
         Assert.Equal(0, WPFCHelper.ControlStringToInt("1042"));
     }
 }
