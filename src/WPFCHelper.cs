@@ -432,6 +432,7 @@ namespace WPFC
             System.Runtime.InteropServices.Marshal.Copy(ptrBitmap3, buffer, 0, (int)bufferSize);
             System.IO.MemoryStream ms = new System.IO.MemoryStream();
             ms.Write(buffer, 0, buffer.Length);
+            ms.Position = 0;
 
             bitmap.BeginInit();
             bitmap.StreamSource = ms;
@@ -447,7 +448,7 @@ namespace WPFC
             if (hBitmap != null && imageObject != null)
             {
                 System.IntPtr ptrBitmap = new System.IntPtr(hBitmap);
-                System.Drawing.Bitmap bitmap = System.Drawing.Image.FromHbitmap(ptrBitmap);
+                using System.Drawing.Bitmap bitmap = System.Drawing.Image.FromHbitmap(ptrBitmap);
 
                 if (useImgResSize)
                 {
@@ -477,8 +478,8 @@ namespace WPFC
                 }
 
                 //replace the black color with the system window text color
-                System.Drawing.Bitmap bitmapReplacedColors = new System.Drawing.Bitmap(bitmap.Width, bitmap.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
-                System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bitmapReplacedColors);
+                using System.Drawing.Bitmap bitmapReplacedColors = new System.Drawing.Bitmap(bitmap.Width, bitmap.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+                using System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bitmapReplacedColors);
                 g.DrawImage(bitmap, 0, 0);
 
                 System.Drawing.Color black = System.Drawing.Color.FromArgb(SystemColors.WindowTextColor.A, SystemColors.WindowTextColor.R, SystemColors.WindowTextColor.G, SystemColors.WindowTextColor.B);

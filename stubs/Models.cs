@@ -275,6 +275,24 @@ internal struct NativeSignInModel
 }
 
 /*
+ *  IScriptingModel: the scripting model; it checks a PIN against the one it was given.
+ */
+internal struct IScriptingModel
+{
+    int mPin;
+
+    public IScriptingModel(int pin)
+    {
+        mPin = pin;
+    }
+
+    public bool ValidatePin(int pin)
+    {
+        return pin == mPin;
+    }
+}
+
+/*
  *  IContainerDataTransferModelWrapper: counts the container data transfers it is asked for.
  */
 internal struct IContainerDataTransferModelWrapper

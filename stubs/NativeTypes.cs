@@ -30,7 +30,6 @@ internal struct ImportMappingModel { }
 internal struct INativeEventHandler { }
 internal struct InsertFromIndexModel { }
 internal struct IScript { }
-internal struct IScriptingModel { }
 internal struct IScriptNode { }
 internal struct IScriptStep { }
 internal struct IScriptStepParameter { }

@@ -155,9 +155,9 @@ internal class ScriptingManagedModel : IScripting
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	public virtual bool ValidatePin(int pin)
+	public virtual unsafe bool ValidatePin(int pin)
 	{
-		return true;
+		return m_pScriptingMixedModel->ValidatePin(pin);
 	}
 }
 #endregion

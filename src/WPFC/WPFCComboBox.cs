@@ -207,7 +207,7 @@ namespace WPFC
         {
             DispatcherTimer timer = sender as DispatcherTimer;
             timer.Stop();
-            timer.Tick -= (object)e as EventHandler;
+            timer.Tick -= OnUpdateEmptySelectionTimer;
 
             if (this != null)
                 if (this.SelectedIndex == -1)

@@ -120,6 +120,7 @@ namespace WPFC
                 imgBrush.Stretch = System.Windows.Media.Stretch.Uniform;
                 Thickness pad = pwdBox.Padding;
                 pad.Right += 16;
+                pwdBox.Padding = pad;
             }
             else if (pwdBox.Background != null)
             {
@@ -128,6 +129,7 @@ namespace WPFC
                 {
                     pad = pwdBox.Padding;
                     pad.Right -= 16;
+                    pwdBox.Padding = pad;
                 }
             }
             if (imgBrush != null)

@@ -156,4 +156,13 @@ public unsafe class MixedModelTests
         model.DoTransfer();
         Assert.Equal(1, native.mTransfers);
     }
+
+    [Fact]
+    public void ScriptingChecksThePinWithTheNativeModel()
+    {
+        var native = new IScriptingModel(4711);
+        WindowsUI.Scripting.IScripting model = new ScriptingManagedModel(&native);
+        Assert.True(model.ValidatePin(4711));
+        Assert.False(model.ValidatePin(1174));
+    }
 }

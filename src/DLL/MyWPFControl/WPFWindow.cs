@@ -99,7 +99,7 @@ namespace WPFC
 
             if (IsOpen)
             {
-                if (DialogResult != null)
+                if (IsModal)
                     DialogResult = result;
                 Close();
             }
@@ -427,6 +427,7 @@ namespace WPFC
                 IDisposable d = c as IDisposable;
                 if (d != null)
                     d.Dispose();
+                mGrid.Children.Remove(c);
                 mCanvas = null;
             }
         }

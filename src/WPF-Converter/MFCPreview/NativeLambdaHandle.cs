@@ -25,6 +25,7 @@ namespace LambdaUtility
 			{
 				Module1.hgn((NativeHandle*)mLambda);
 				Module1.delete((void*)mLambda, 24u);
+				mLambda = null;
 			}
 		}
 
