@@ -52,7 +52,7 @@ namespace Interop
             return (void*)Marshal.GetHINSTANCE(typeof(Module1).Module);
         }
 
-        public static float ikf()
+        public static float GetDisplayScaleFactor()
         {
             return 1.0f;
         }
@@ -60,13 +60,13 @@ namespace Interop
         [DllImport("user32.dll")]
         static extern int EnableWindow(HWND__* hWnd, int enable);
 
-        public static void iuw(CWnd* pWnd, int enable)
+        public static void EnableCWnd(CWnd* pWnd, int enable)
         {
             EnableWindow(pWnd->m_hWnd, enable);
         }
 
         // A window closes: the focus goes back to the one named
-        public static void ghn(HWND__* closing, HWND__* toFocus)
+        public static void RestoreFocus(HWND__* closing, HWND__* toFocus)
         {
             SetFocus(toFocus);
         }

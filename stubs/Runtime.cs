@@ -14,29 +14,29 @@ namespace Interop
 
     internal static unsafe partial class Module1
     {
-        public static void imp(unistring* to, unistring* from)
+        public static void CopyUnistring(unistring* to, unistring* from)
         {
-            imn((NativeStringBlock*)to, (NativeStringBlock*)from);
+            CopyStringBlock((NativeStringBlock*)to, (NativeStringBlock*)from);
         }
 
-        public static void iml(unistring* block)
+        public static void DestroyUnistring(unistring* block)
         {
-            imm((NativeStringBlock*)block);
+            DestroyStringBlock((NativeStringBlock*)block);
         }
 
-        public static void imn(NativeStringBlock* to, NativeStringBlock* from)
+        public static void CopyStringBlock(NativeStringBlock* to, NativeStringBlock* from)
         {
             char* chars = *(char**)from;
             *(char**)to = chars == null ? null : (char*)Marshal.StringToHGlobalUni(new string(chars));
         }
 
-        public static void imm(NativeStringBlock* block)
+        public static void DestroyStringBlock(NativeStringBlock* block)
         {
             Marshal.FreeHGlobal((IntPtr)(*(char**)block));
             *(char**)block = null;
         }
 
-        public static char* iqd(NativeStringBlock* block)
+        public static char* GetStringBlockChars(NativeStringBlock* block)
         {
             return *(char**)block;
         }
@@ -50,34 +50,34 @@ namespace Interop
             return (unistring*)blocks;
         }
 
-        public static void ftw(NativeArrayView* to, NativeArrayView* from)
+        public static void CopyStringVector(NativeArrayView* to, NativeArrayView* from)
         {
             int first = *(int*)from;
             int size = *((int*)from + 1) - first;
             int copy = (int)Marshal.AllocHGlobal(size);
             for (int offset = 0; offset < size; offset += sizeof(NativeStringBlock))
-                imn((NativeStringBlock*)(copy + offset), (NativeStringBlock*)(first + offset));
+                CopyStringBlock((NativeStringBlock*)(copy + offset), (NativeStringBlock*)(first + offset));
             *(int*)to = copy;
             *((int*)to + 1) = copy + size;
             *((int*)to + 2) = copy + size;
         }
 
-        public static void fue(NativeArrayView* vector)
+        public static void DestroyStringVector(NativeArrayView* vector)
         {
             int first = *(int*)vector;
             for (int offset = 0; first + offset < *((int*)vector + 1); offset += sizeof(NativeStringBlock))
-                imm((NativeStringBlock*)(first + offset));
+                DestroyStringBlock((NativeStringBlock*)(first + offset));
             Marshal.FreeHGlobal((IntPtr)first);
             *(int*)vector = *((int*)vector + 1) = *((int*)vector + 2) = 0;
         }
 
-        public static bool ftp(NativeBoolArray* vector, uint index)
+        public static bool GetBoolAt(NativeBoolArray* vector, uint index)
         {
             uint* words = (uint*)*(int*)vector;
             return (words[index >> 5] >> (int)(index & 31) & 1) != 0;
         }
 
-        public static void imk(void* pointer)
+        public static void delete(void* pointer)
         {
             Marshal.FreeHGlobal((IntPtr)pointer);
         }
@@ -87,12 +87,12 @@ namespace Interop
             Marshal.FreeHGlobal((IntPtr)pointer);
         }
 
-        public static NativeLambda hgl(NativeHandle* lambda)
+        public static NativeLambda GetLambdaFunction(NativeHandle* lambda)
         {
             return Marshal.GetDelegateForFunctionPointer<NativeLambda>((IntPtr)(*(int*)lambda));
         }
 
-        public static void hgn(NativeHandle* lambda)
+        public static void ReleaseLambda(NativeHandle* lambda)
         {
             *(int*)lambda = 0;
         }

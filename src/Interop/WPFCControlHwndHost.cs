@@ -63,7 +63,7 @@ namespace WPFC
         {
             if ( IsHostedControl( pWnd) != 0)
             {
-                F.iuw(pWnd, enable);
+                F.EnableCWnd(pWnd, enable);
                 return 1;
             }
             return 0;
@@ -139,7 +139,7 @@ namespace WPFC
             base.OnRenderSizeChanged(sizeInfo);
             if (mControlHwnd != null)
             {
-                float scaleFactor = F.ikf();
+                float scaleFactor = F.GetDisplayScaleFactor();
                 F.SetWindowPos(mControlHwnd, (Interop.HWND__*)Common.HWND_TOP, 0, 0, (int)(mElement.ActualWidth * scaleFactor), (int)(mElement.ActualHeight * scaleFactor), Common.SWP_NOZORDER | Common.SWP_NOMOVE);
             }
         }

@@ -47,7 +47,7 @@ internal partial class ManagedError : WindowsUI.IError, IDisposable
 
 	private unsafe void __finalize()
 	{
-		Module1.imk(m_pError);
+		Module1.delete(m_pError);
 		m_pError = null;
 	}
 
@@ -184,7 +184,7 @@ internal class EditWorkspaceManagedModel : IEditWorkspaceManagedModel
 
 	public virtual unsafe void ClosingWindow(IntPtr hwnd, IntPtr hwndToFocus)
 	{
-		Module1.ghn((HWND__*) hwnd.ToPointer(), (HWND__*) hwndToFocus.ToPointer());
+		Module1.RestoreFocus((HWND__*) hwnd.ToPointer(), (HWND__*) hwndToFocus.ToPointer());
 	}
 }
 #endregion

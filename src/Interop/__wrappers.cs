@@ -34,7 +34,7 @@ internal class TypeConverter
 		int offset = 0;
 		while (index < (uint) count)
 		{
-			IntPtr ptr2 = new IntPtr(Module1.iqd((NativeStringBlock*) (offset + first)));
+			IntPtr ptr2 = new IntPtr(Module1.GetStringBlockChars((NativeStringBlock*) (offset + first)));
 			string text;
 
 			if (ptr2 == IntPtr.Zero)
@@ -56,7 +56,7 @@ internal class TypeConverter
 
 	public static unsafe string ConvertFromUnistring(unistring* A_0)
 	{
-		IntPtr ptr2 = new IntPtr(Module1.iqd((NativeStringBlock*) A_0));
+		IntPtr ptr2 = new IntPtr(Module1.GetStringBlockChars((NativeStringBlock*) A_0));
 		string text;
 		if (ptr2 == IntPtr.Zero)
 		{
@@ -105,7 +105,7 @@ internal class TypeConverter
 		num = 0u;
 		while (num < num2)
 		{
-			byte b = (byte) (Module1.ftp(inArray, num) ? 1 : 0);
+			byte b = (byte) (Module1.GetBoolAt(inArray, num) ? 1 : 0);
 			array[(int) num] = (b != 0);
 			num += 1u;
 			num2 = (uint) (*(int*) ((long) inArray + 12L));

@@ -15,19 +15,19 @@ namespace msclr
 
 			private unsafe void __dtor()
 			{
-				Module1.imk((void*) _ptr);
+				Module1.delete((void*) _ptr);
 			}
 
 			private unsafe void __finalize()
 			{
-				Module1.imk((void*) _ptr);
+				Module1.delete((void*) _ptr);
 			}
 
 			[HandleProcessCorruptedStateExceptions]
 			protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
 			{
 				if (A_0)
-					Module1.imk((void*) _ptr);
+					Module1.delete((void*) _ptr);
 				else
 					__finalize();
 			}

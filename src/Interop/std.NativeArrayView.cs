@@ -11,13 +11,13 @@ namespace std
 		[System.Runtime.CompilerServices.SpecialName]
 		public static unsafe void CopyVector(NativeArrayView* A_0, NativeArrayView* A_1)
 		{
-			Module1.ftw(A_0, A_1);
+			Module1.CopyStringVector(A_0, A_1);
 		}
 
 		[System.Runtime.CompilerServices.SpecialName]
 		public static unsafe void DestroyVector(NativeArrayView* A_0)
 		{
-			Module1.fue(A_0);
+			Module1.DestroyStringVector(A_0);
 		}
 	}
 	#endregion

@@ -12,13 +12,13 @@ namespace std
 		[System.Runtime.CompilerServices.SpecialName]
 		public static unsafe void CopyBlock(NativeStringBlock* A_0, NativeStringBlock* A_1)
 		{
-			Module1.imn(A_0, A_1);
+			Module1.CopyStringBlock(A_0, A_1);
 		}
 
 		[System.Runtime.CompilerServices.SpecialName]
 		public static unsafe void DestroyBlock(NativeStringBlock* A_0)
 		{
-			Module1.imm(A_0);
+			Module1.DestroyStringBlock(A_0);
 		}
 	}
 	#endregion

@@ -23,7 +23,7 @@ namespace LambdaUtility
 		{
 			if ((IntPtr)mLambda != (IntPtr)0)
 			{
-				Module1.hgn((NativeHandle*)mLambda);
+				Module1.ReleaseLambda((NativeHandle*)mLambda);
 				Module1.delete((void*)mLambda, 24u);
 				mLambda = null;
 			}
@@ -32,7 +32,7 @@ namespace LambdaUtility
 		unsafe public void Execute(object sender)
 		{
 			NativeLambdaBlock* l = mLambda;
-			var handle = Module1.hgl((NativeHandle*)l);
+			var handle = Module1.GetLambdaFunction((NativeHandle*)l);
 			handle(*((int *)l + 1), *((int *)l + 2), *(double*) ((byte *)l + 16));
 		}
 
