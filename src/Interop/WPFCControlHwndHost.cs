@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
-using F = Interop.Module1;
 
 namespace WPFC
 {
@@ -44,9 +43,9 @@ namespace WPFC
                  }
                  else
                  {
-                     F.SetFocus(mControlHwnd);
-                     F.SendMessageW(mControlHwnd, 0x0128, 1<<16 | 2, 0);
-                     F.SendMessageW(mControlHwnd, 0x0128, 1<<18 | 1, 0);
+                     Module1.SetFocus(mControlHwnd);
+                     Module1.SendMessageW(mControlHwnd, 0x0128, 1<<16 | 2, 0);
+                     Module1.SendMessageW(mControlHwnd, 0x0128, 1<<18 | 1, 0);
                  }
             }
         }
@@ -55,7 +54,7 @@ namespace WPFC
         {
             if (sender is Button)
             {
-                F.SendMessageW(mControlParent, Common.WM_COMMAND, (ushort)F.GetDlgCtrlID(mControlHwnd), (int)mControlHwnd);
+                Module1.SendMessageW(mControlParent, Common.WM_COMMAND, (ushort)Module1.GetDlgCtrlID(mControlHwnd), (int)mControlHwnd);
             }
         }
 
@@ -63,7 +62,7 @@ namespace WPFC
         {
             if ( IsHostedControl( pWnd) != 0)
             {
-                F.EnableCWnd(pWnd, enable);
+                Module1.EnableCWnd(pWnd, enable);
                 return 1;
             }
             return 0;
@@ -72,18 +71,18 @@ namespace WPFC
         // A hosted control's parent is a host window, whose GWL_USERDATA BuildWindowCore set
         unsafe public static int IsHostedControl(Interop.CWnd *pWnd)
         {
-            return F.GetWindowLongW(F.GetParent(pWnd->m_hWnd), Common.GWL_USERDATA) != 0 ? 1 : 0;
+            return Module1.GetWindowLongW(Module1.GetParent(pWnd->m_hWnd), Common.GWL_USERDATA) != 0 ? 1 : 0;
         }
 
         protected override unsafe HandleRef BuildWindowCore(HandleRef hwndParent )
         {
             HandleRef href = base.BuildWindowCore(hwndParent);
             Debug.Assert((int)mControlHwnd != 0, "WPFCControlHwndHost::BuildWindowCore(): mGuestWnd can not be nullptr!");
-            Interop.HWND__* p = F.GetParent(mControlHwnd);
+            Interop.HWND__* p = Module1.GetParent(mControlHwnd);
             mControlParent = p;
-            F.SetWindowLongW(mHostHwnd, Common.GWL_USERDATA, (int)mControlParent);
-            F.SetParent(mControlHwnd, mHostHwnd);
-            F.SetWindowPos(mControlHwnd, (Interop.HWND__*)Common.HWND_TOP, 0,0,0,0, Common.SWP_NOZORDER | Common.SWP_NOSIZE);
+            Module1.SetWindowLongW(mHostHwnd, Common.GWL_USERDATA, (int)mControlParent);
+            Module1.SetParent(mControlHwnd, mHostHwnd);
+            Module1.SetWindowPos(mControlHwnd, (Interop.HWND__*)Common.HWND_TOP, 0,0,0,0, Common.SWP_NOZORDER | Common.SWP_NOSIZE);
 
             if( mElement.GetType() == typeof(Button))
             {
@@ -106,7 +105,7 @@ namespace WPFC
                 case Common.WM_COMMAND:
                     uint wp = (uint)wParam.ToPointer();
                     uint lp = (uint)lParam.ToPointer();
-                    F.SendMessageW(mControlParent, Common.WM_COMMAND, wp, (int)lp);
+                    Module1.SendMessageW(mControlParent, Common.WM_COMMAND, wp, (int)lp);
                     break;
             }
             return base.WndProc(hwnd, msg, wParam, lParam, ref handled);
@@ -115,10 +114,10 @@ namespace WPFC
         protected override unsafe bool TabIntoCore(TraversalRequest request)
         {
             bool result = false;
-            if (F.IsWindowEnabled(mControlHwnd) != 0)
+            if (Module1.IsWindowEnabled(mControlHwnd) != 0)
             {
-                F.SetFocus(mControlHwnd);
-                F.SendMessageW(mControlHwnd, 0x0128, 1<<16 | 2, 0);
+                Module1.SetFocus(mControlHwnd);
+                Module1.SendMessageW(mControlHwnd, 0x0128, 1<<16 | 2, 0);
                 result = true;
             }
             return result;
@@ -126,7 +125,7 @@ namespace WPFC
 
         protected override unsafe void SetControlFocus()
         {
-            F.SetFocus(mControlHwnd);
+            Module1.SetFocus(mControlHwnd);
         }
 
         protected override bool TranslateAcceleratorCore(ref MSG msg, ModifierKeys modifiers)
@@ -139,8 +138,8 @@ namespace WPFC
             base.OnRenderSizeChanged(sizeInfo);
             if (mControlHwnd != null)
             {
-                float scaleFactor = F.GetDisplayScaleFactor();
-                F.SetWindowPos(mControlHwnd, (Interop.HWND__*)Common.HWND_TOP, 0, 0, (int)(mElement.ActualWidth * scaleFactor), (int)(mElement.ActualHeight * scaleFactor), Common.SWP_NOZORDER | Common.SWP_NOMOVE);
+                float scaleFactor = Module1.GetDisplayScaleFactor();
+                Module1.SetWindowPos(mControlHwnd, (Interop.HWND__*)Common.HWND_TOP, 0, 0, (int)(mElement.ActualWidth * scaleFactor), (int)(mElement.ActualHeight * scaleFactor), Common.SWP_NOZORDER | Common.SWP_NOMOVE);
             }
         }
 

@@ -3,7 +3,6 @@ using System.Windows.Interop;
 using System.Windows;
 using System.Runtime.InteropServices;
 using System.Windows.Threading;
-using F = Interop.Module1;
 
 namespace WPFC
 {
@@ -26,7 +25,7 @@ namespace WPFC
         // The host child window starts hidden; OnTimer shows it and sets the first focus
         protected override unsafe HandleRef BuildWindowCore(HandleRef hwndParent)
         {
-            mHostHwnd = F.CreateWindowExW(0, "STATIC", null, Common.WS_CHILD | Common.WS_CLIPCHILDREN, 0, 0, 0, 0, (Interop.HWND__*)hwndParent.Handle, null, null, null);
+            mHostHwnd = Module1.CreateWindowExW(0, "STATIC", null, Common.WS_CHILD | Common.WS_CLIPCHILDREN, 0, 0, 0, 0, (Interop.HWND__*)hwndParent.Handle, null, null, null);
             this.Visibility = Visibility.Hidden;
             DispatcherTimer timer = new DispatcherTimer();
             timer.Tick += OnTimer;
@@ -36,7 +35,7 @@ namespace WPFC
 
         protected override unsafe void DestroyWindowCore(HandleRef hwnd)
         {
-            F.DestroyWindow(mHostHwnd);
+            Module1.DestroyWindow(mHostHwnd);
         }
 
         protected override unsafe IntPtr WndProc(IntPtr hwnd, int msg, IntPtr wParam, IntPtr lParam, ref bool handled)
@@ -44,8 +43,8 @@ namespace WPFC
             switch (msg)
             {
                 case Common.WM_PAINT:
-                    F.RedrawWindow((int)hwnd.ToInt64(), null, null, Common.RDW_INVALIDATE|Common.RDW_ERASE);
-                    F.PostMessageW((Interop.HWND__ *)WPFCHelper.GetObjectHwnd(mElement), Common.WM_PAINT, 0, 0);
+                    Module1.RedrawWindow((int)hwnd.ToInt64(), null, null, Common.RDW_INVALIDATE|Common.RDW_ERASE);
+                    Module1.PostMessageW((Interop.HWND__ *)WPFCHelper.GetObjectHwnd(mElement), Common.WM_PAINT, 0, 0);
                     break;
             }
             return base.WndProc(hwnd, msg, wParam, lParam, ref handled);

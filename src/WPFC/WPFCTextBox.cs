@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using WPFC;
-using F = Interop.Module1;
 
 namespace WPFC
 {
@@ -19,7 +18,7 @@ namespace WPFC
             TextBox tb = sender as TextBox;
             if (tb != null)
             {
-                F.SendMessageW((Interop.HWND__*)WPFCHelper.GetObjectHwnd(sender), Common.WM_SETFOCUS, 0, 0);
+                Module1.SendMessageW((Interop.HWND__*)WPFCHelper.GetObjectHwnd(sender), Common.WM_SETFOCUS, 0, 0);
                 if(e.KeyboardDevice.IsKeyDown(Key.Tab))
                 {
                     tb.SelectAll();
