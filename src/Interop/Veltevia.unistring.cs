@@ -11,15 +11,15 @@ namespace Veltevia
 	internal struct unistring
 	{
 		[System.Runtime.CompilerServices.SpecialName]
-		public static unsafe void CopyUnistring(unistring* A_0, unistring* A_1)
+		public static unsafe void CopyUnistring(unistring* to, unistring* from)
 		{
-			Module1.CopyUnistring(A_0, A_1);
+			Module1.CopyUnistring(to, from);
 		}
 
 		[System.Runtime.CompilerServices.SpecialName]
-		public static unsafe void DestroyUnistring(unistring* A_0)
+		public static unsafe void DestroyUnistring(unistring* block)
 		{
-			Module1.DestroyUnistring(A_0);
+			Module1.DestroyUnistring(block);
 		}
 	}
 	#endregion

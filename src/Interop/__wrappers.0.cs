@@ -52,9 +52,9 @@ internal partial class ManagedError : WindowsUI.IError, IDisposable
 	}
 
 	[HandleProcessCorruptedStateExceptions]
-	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 	{
-		if (A_0)
+		if (disposing)
 			__finalize();
 		else
 			__finalize();
@@ -234,7 +234,7 @@ internal class ManagedHUDContextInterop : IManagedHUDContext, IDisposable
 		mCppWrapper = null;
 	}
 
-	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 	{
 	}
 

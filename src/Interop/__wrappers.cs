@@ -54,9 +54,9 @@ internal class TypeConverter
 		return data;
 	}
 
-	public static unsafe string ConvertFromUnistring(unistring* A_0)
+	public static unsafe string ConvertFromUnistring(unistring* inString)
 	{
-		IntPtr ptr2 = new IntPtr(Module1.GetStringBlockChars((NativeStringBlock*) A_0));
+		IntPtr ptr2 = new IntPtr(Module1.GetStringBlockChars((NativeStringBlock*) inString));
 		string text;
 		if (ptr2 == IntPtr.Zero)
 		{

@@ -24,9 +24,9 @@ namespace msclr
 			}
 
 			[HandleProcessCorruptedStateExceptions]
-			protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+			protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 			{
-				if (A_0)
+				if (disposing)
 					Module1.delete((void*) _ptr);
 				else
 					__finalize();

@@ -9,15 +9,15 @@ namespace std
 	internal struct NativeArrayView
 	{
 		[System.Runtime.CompilerServices.SpecialName]
-		public static unsafe void CopyVector(NativeArrayView* A_0, NativeArrayView* A_1)
+		public static unsafe void CopyVector(NativeArrayView* to, NativeArrayView* from)
 		{
-			Module1.CopyStringVector(A_0, A_1);
+			Module1.CopyStringVector(to, from);
 		}
 
 		[System.Runtime.CompilerServices.SpecialName]
-		public static unsafe void DestroyVector(NativeArrayView* A_0)
+		public static unsafe void DestroyVector(NativeArrayView* vector)
 		{
-			Module1.DestroyStringVector(A_0);
+			Module1.DestroyStringVector(vector);
 		}
 	}
 	#endregion

@@ -10,15 +10,15 @@ namespace std
 	internal struct NativeStringBlock
 	{
 		[System.Runtime.CompilerServices.SpecialName]
-		public static unsafe void CopyBlock(NativeStringBlock* A_0, NativeStringBlock* A_1)
+		public static unsafe void CopyBlock(NativeStringBlock* to, NativeStringBlock* from)
 		{
-			Module1.CopyStringBlock(A_0, A_1);
+			Module1.CopyStringBlock(to, from);
 		}
 
 		[System.Runtime.CompilerServices.SpecialName]
-		public static unsafe void DestroyBlock(NativeStringBlock* A_0)
+		public static unsafe void DestroyBlock(NativeStringBlock* block)
 		{
-			Module1.DestroyStringBlock(A_0);
+			Module1.DestroyStringBlock(block);
 		}
 	}
 	#endregion
