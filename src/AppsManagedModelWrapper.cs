@@ -2,7 +2,6 @@ internal class AppsManagedModelWrapper : WindowsUI.IAppsManagedModelWrapper
 {
     public unsafe AppsManagedModelWrapper(IFileRepresentationModel* model)
     {
-        m_pNativeModel = null;
         m_pNativeModel = model;
     }
 

@@ -2,7 +2,6 @@ internal class CustomAppsManagedModelWrapper : WindowsUI.ICustomAppsManagedModel
 {
     public unsafe CustomAppsManagedModelWrapper(ICustomAppsModel* model)
     {
-        m_pNativeModel = null;
         m_pNativeModel = model;
     }
 

@@ -5,7 +5,6 @@ class OpenRemoteMixedModel : IOpenRemoteManagedModel
 {
     public unsafe OpenRemoteMixedModel(IOpenRemoteModel* model, IRegistryHelper* registryHelper)
     {
-        m_pRegistryHelper = null;
         m_pOpenRemoteNativeModel = model;
         m_pRegistryHelper = registryHelper;
     }

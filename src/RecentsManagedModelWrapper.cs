@@ -2,7 +2,6 @@ internal class RecentsManagedModelWrapper : WindowsUI.IRecentsManagedModelWrappe
 {
     public unsafe RecentsManagedModelWrapper(IFileRepresentationModel* model)
     {
-        m_pNativeModel = null;
         m_pNativeModel = model;
     }
 

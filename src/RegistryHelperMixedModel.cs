@@ -15,17 +15,17 @@ class RegistryHelperMixedModel_xx : IRegistryHelperManagedModel_xx
 
         switch (state)
         {
-        case (int)0x0:
+        case 0x0:
             {
                 persistentState = IRegistryHelper.PersistentState.PREF_LAUNCHCENTER_SELECTED;
                 break;
             }
-        case (int)0x1:
+        case 0x1:
             {
                 persistentState = IRegistryHelper.PersistentState.PREF_LAUNCHCENTER_BY_MEDIAPLAYER_SELECTED;
                 break;
             }
-        case (int)0x2:
+        case 0x2:
             {
                 persistentState = IRegistryHelper.PersistentState.PREF_LAUNCHCENTER_BY_PHOTOVIEWER_SELECTED;
                 break;
@@ -46,17 +46,17 @@ class RegistryHelperMixedModel_xx : IRegistryHelperManagedModel_xx
 
         switch (state)
         {
-            case (int)0x0:
+            case 0x0:
             {
                 persistentState = IRegistryHelper.PersistentState.PREF_LAUNCHCENTER_SELECTED;
                 break;
             }
-            case (int)0x1:
+            case 0x1:
             {
                 persistentState = IRegistryHelper.PersistentState.PREF_LAUNCHCENTER_BY_MEDIAPLAYER_SELECTED;
                 break;
             }
-            case (int)0x2:
+            case 0x2:
             {
                 persistentState = IRegistryHelper.PersistentState.PREF_LAUNCHCENTER_BY_PHOTOVIEWER_SELECTED;
                 break;

@@ -5,7 +5,6 @@ class ServerPickerManagedModelWrapper : IServerPickerManagedModel
 {
     public unsafe ServerPickerManagedModelWrapper(IServerPickerModel* serverPickerNativeModel, IRegistryHelper* registryHelper)
     {
-        m_pRegistryHelper = null;
         m_pServerPickerModel = serverPickerNativeModel;
         m_pRegistryHelper = registryHelper;
     }
@@ -36,11 +35,9 @@ class ServerPickerManagedModelWrapper : IServerPickerManagedModel
     public virtual unsafe int ReadPersistentInformation(int state, int initialValue)
     {
         int result = 0;
-        IRegistryHelper* rh = m_pRegistryHelper;
-
-        if (rh != null)
+        if (m_pRegistryHelper != null)
         {
-            result = rh->ReadPersistentInformation((IRegistryHelper.PersistentState)state, initialValue);
+            result = m_pRegistryHelper->ReadPersistentInformation((IRegistryHelper.PersistentState)state, initialValue);
         }
 
         return result;
@@ -48,11 +45,9 @@ class ServerPickerManagedModelWrapper : IServerPickerManagedModel
 
     public virtual unsafe void WriterPersistentInformation(int state, int value)
     {
-        IRegistryHelper* rh = m_pRegistryHelper;
-
-        if (rh != null)
+        if (m_pRegistryHelper != null)
         {
-            rh->WriterPersistentInformation((IRegistryHelper.PersistentState)state, value);
+            m_pRegistryHelper->WriterPersistentInformation((IRegistryHelper.PersistentState)state, value);
         }
     }
 }

@@ -242,9 +242,7 @@ namespace WPFC
 
         public static string ControlIntToString(int nID)
         {
-            int tempID = nID;
-
-            return ("IDC_" + tempID);
+            return ("IDC_" + nID);
         }
 
         public static int ControlStringToInt(string stringID)
@@ -428,8 +426,8 @@ namespace WPFC
         {
             System.Windows.Media.Imaging.BitmapImage bitmap = new System.Windows.Media.Imaging.BitmapImage();
             byte[] buffer = new byte[bufferSize];
-            System.IntPtr ptrBitmap3 = new System.IntPtr(pBuffer);
-            System.Runtime.InteropServices.Marshal.Copy(ptrBitmap3, buffer, 0, (int)bufferSize);
+            System.IntPtr ptrBuffer = new System.IntPtr(pBuffer);
+            System.Runtime.InteropServices.Marshal.Copy(ptrBuffer, buffer, 0, (int)bufferSize);
             System.IO.MemoryStream ms = new System.IO.MemoryStream();
             ms.Write(buffer, 0, buffer.Length);
             ms.Position = 0;
@@ -458,12 +456,12 @@ namespace WPFC
 
                 if (!bTransparent)
                 {
-                    System.IntPtr ptrBitmap2 = bitmap.GetHbitmap();
-                    System.Windows.Int32Rect sourceRect2 = System.Windows.Int32Rect.Empty;
+                    System.IntPtr hBitmapCopy = bitmap.GetHbitmap();
+                    System.Windows.Int32Rect sourceRect = System.Windows.Int32Rect.Empty;
 
-                    System.Windows.Media.ImageSource imageSource = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(ptrBitmap2, System.IntPtr.Zero, sourceRect2, System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
+                    System.Windows.Media.ImageSource imageSource = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(hBitmapCopy, System.IntPtr.Zero, sourceRect, System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
                     imageObject.Source = imageSource;
-                    Module1.DeleteObject(ptrBitmap2.ToPointer());
+                    Module1.DeleteObject(hBitmapCopy.ToPointer());
                     return true;
                 }
 
@@ -492,15 +490,11 @@ namespace WPFC
                         if (pixelColor.Equals(transparentColor))
                         {
                             //transparent the target color
-                            System.Drawing.Color transparent = System.Drawing.Color.Transparent;
-                            bitmapReplacedColors.SetPixel(i, j, transparent);
+                            bitmapReplacedColors.SetPixel(i, j, System.Drawing.Color.Transparent);
                         }
                         else
                         {
-                            System.Drawing.Color dumb = bitmapReplacedColors.GetPixel(i, j);
-                            int dd = dumb.ToArgb();
-
-                            if (dd == System.Drawing.Color.Black.ToArgb())
+                            if (pixelColor.ToArgb() == System.Drawing.Color.Black.ToArgb())
                                 bitmapReplacedColors.SetPixel(i, j, black);
 
                         }
@@ -508,13 +502,13 @@ namespace WPFC
                 }
 
                 //set the image to the resulting bitmap
-                System.IntPtr ptrBitmap3 = bitmapReplacedColors.GetHbitmap();
+                System.IntPtr hBitmapReplacedColors = bitmapReplacedColors.GetHbitmap();
                 imageObject.Source = Imaging.CreateBitmapSourceFromHBitmap(
-                                          ptrBitmap3,
+                                          hBitmapReplacedColors,
                                           IntPtr.Zero,
                                           Int32Rect.Empty,
                                           System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
-                Module1.DeleteObject(ptrBitmap3.ToPointer());
+                Module1.DeleteObject(hBitmapReplacedColors.ToPointer());
 
                 return true;
             }

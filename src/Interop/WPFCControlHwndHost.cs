@@ -78,8 +78,7 @@ namespace WPFC
         {
             HandleRef href = base.BuildWindowCore(hwndParent);
             Debug.Assert((int)mControlHwnd != 0, "WPFCControlHwndHost::BuildWindowCore(): mGuestWnd can not be nullptr!");
-            Interop.HWND__* p = Module1.GetParent(mControlHwnd);
-            mControlParent = p;
+            mControlParent = Module1.GetParent(mControlHwnd);
             Module1.SetWindowLongW(mHostHwnd, Common.GWL_USERDATA, (int)mControlParent);
             Module1.SetParent(mControlHwnd, mHostHwnd);
             Module1.SetWindowPos(mControlHwnd, (Interop.HWND__*)Common.HWND_TOP, 0,0,0,0, Common.SWP_NOZORDER | Common.SWP_NOSIZE);

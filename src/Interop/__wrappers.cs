@@ -34,16 +34,16 @@ internal class TypeConverter
 		int offset = 0;
 		while (index < (uint) count)
 		{
-			IntPtr ptr2 = new IntPtr(Module1.GetStringBlockChars((NativeStringBlock*) (offset + first)));
+			IntPtr chars = new IntPtr(Module1.GetStringBlockChars((NativeStringBlock*) (offset + first)));
 			string text;
 
-			if (ptr2 == IntPtr.Zero)
+			if (chars == IntPtr.Zero)
 			{
 				text = null;
 			}
 			else
 			{
-				text = Marshal.PtrToStringUni(ptr2);
+				text = Marshal.PtrToStringUni(chars);
 			}
 			data[(int) index] = text;
 			index += 1u;
@@ -56,15 +56,15 @@ internal class TypeConverter
 
 	public static unsafe string ConvertFromUnistring(unistring* inString)
 	{
-		IntPtr ptr2 = new IntPtr(Module1.GetStringBlockChars((NativeStringBlock*) inString));
+		IntPtr chars = new IntPtr(Module1.GetStringBlockChars((NativeStringBlock*) inString));
 		string text;
-		if (ptr2 == IntPtr.Zero)
+		if (chars == IntPtr.Zero)
 		{
 			text = null;
 		}
 		else
 		{
-			text = Marshal.PtrToStringUni(ptr2);
+			text = Marshal.PtrToStringUni(chars);
 		}
 		return text;
 	}
@@ -72,12 +72,10 @@ internal class TypeConverter
 	public static string ConvertFromSecureString(SecureString secureString)
 	{
 		IntPtr intPtr = new IntPtr(0);
-		IntPtr ptr;
 		string result = null;
 		try
 		{
-			ptr = Marshal.SecureStringToGlobalAllocUnicode(secureString);
-			intPtr = ptr;
+			intPtr = Marshal.SecureStringToGlobalAllocUnicode(secureString);
 			result = Marshal.PtrToStringUni(intPtr);
 		}
 		finally
@@ -99,16 +97,15 @@ internal class TypeConverter
 
 	public static unsafe bool[] ConvertFromBool([In] NativeBoolArray* inArray)
 	{
-		uint num;
-		uint num2 = (uint) (*(int*) ((long) inArray + 12L));
-		bool[] array = new bool[(int) num2];
-		num = 0u;
-		while (num < num2)
+		uint index;
+		uint count = (uint) (*(int*) ((long) inArray + 12L));
+		bool[] array = new bool[(int) count];
+		index = 0u;
+		while (index < count)
 		{
-			byte b = (byte) (Module1.GetBoolAt(inArray, num) ? 1 : 0);
-			array[(int) num] = (b != 0);
-			num += 1u;
-			num2 = (uint) (*(int*) ((long) inArray + 12L));
+			array[(int) index] = Module1.GetBoolAt(inArray, index);
+			index += 1u;
+			count = (uint) (*(int*) ((long) inArray + 12L));
 		}
 		return array;
 	}

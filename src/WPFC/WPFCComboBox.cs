@@ -46,8 +46,8 @@ namespace WPFC
                     int selectedIndex = cbox.SelectedIndex;
                     if (selectedIndex >= 0)
                     {
-                        ComboBoxItem cboxItem2 = cbox.ItemContainerGenerator.ContainerFromIndex(selectedIndex) as ComboBoxItem;
-                        if (cboxItem == cboxItem2)
+                        ComboBoxItem selectedItem = cbox.ItemContainerGenerator.ContainerFromIndex(selectedIndex) as ComboBoxItem;
+                        if (cboxItem == selectedItem)
                         {
                             SendSelectionChangedMsg(cbox);
                         }
@@ -79,7 +79,7 @@ namespace WPFC
 
                 if (wndCtrl.IsLoaded)
                 {
-                    wndCtrl.DispatchMessage(0x0111 /*WM_COMMAND*/, (ushort)unique_id | (ushort)WindowsMessageF.CBN_EDITCHANGE << 16, hWnd, isSynchronous: false, comboCtrl);
+                    wndCtrl.DispatchMessage(Common.WM_COMMAND, (ushort)unique_id | (ushort)WindowsMessageF.CBN_EDITCHANGE << 16, hWnd, isSynchronous: false, comboCtrl);
                 }
             }
         }
@@ -212,9 +212,9 @@ namespace WPFC
             if (this != null)
                 if (this.SelectedIndex == -1)
                 {
-                    CWnd* pTemp = Module1.CWndFromHandle(WPFCHelper.GetObjectHwnd(this));
-                    if (pTemp != null)
-                        Module1.SetComboCurSel((WPFCComboBoxCtl*)pTemp, -1);
+                    CWnd* pCombo = Module1.CWndFromHandle(WPFCHelper.GetObjectHwnd(this));
+                    if (pCombo != null)
+                        Module1.SetComboCurSel((WPFCComboBoxCtl*)pCombo, -1);
                 }
         }
         #endregion Public Methods
@@ -227,7 +227,7 @@ namespace WPFC
             WPFCWindow wndCtrl = WPFCHelper.GetWindow(cbox) as WPFCWindow;
             if (wndCtrl.IsLoaded)
             {
-                wndCtrl.DispatchMessage(0x0111 /*WM_COMMAND*/, (ushort)unique_id | (ushort)WindowsMessageF.CBN_SELCHANGE << 16, hWnd, isSynchronous: false, cbox);
+                wndCtrl.DispatchMessage(Common.WM_COMMAND, (ushort)unique_id | (ushort)WindowsMessageF.CBN_SELCHANGE << 16, hWnd, isSynchronous: false, cbox);
             }
         }
 
@@ -235,7 +235,7 @@ namespace WPFC
         {
             int index;
             string text;
-            int index2;
+            int wrappedIndex;
             int comboIndex,i;
             Boolean bHandled = false;
             ComboBoxItem comboBoxItem;
@@ -270,10 +270,10 @@ namespace WPFC
                         break;
                 }
 
-                index2 = 0;
-                while (index == -1 && index2 < comboIndex)
+                wrappedIndex = 0;
+                while (index == -1 && wrappedIndex < comboIndex)
                 {
-                    text = GetComboBoxItemText(cbox, index2);
+                    text = GetComboBoxItemText(cbox, wrappedIndex);
                     if (text != null)
                     {
                         text = text.Trim();
@@ -281,12 +281,12 @@ namespace WPFC
                         {
                             if (char.ToUpper(ch) == text[0] || char.ToLower(ch) == text[0])
                             {
-                                index = index2;
+                                index = wrappedIndex;
                             }
                         }
                     }
 
-                    index2++;
+                    wrappedIndex++;
                 }
 
                 if (index != -1)

@@ -16,7 +16,7 @@ namespace WPFC
             int unique_id = WPFCHelper.GetObjectID(sender);
             HWND__* hWnd = WPFCHelper.GetObjectHwnd(sender);
             WPFCWindow wndCtrl = WPFCHelper.GetWindow(sender) as WPFCWindow;
-            wndCtrl.DispatchMessage(0x0111 /*WM_COMMAND*/, (ushort)unique_id | (ushort)WindowsMessageF.LBN_SELCHANGE << 16, hWnd, isSynchronous: false, sender);
+            wndCtrl.DispatchMessage(Common.WM_COMMAND, (ushort)unique_id | (ushort)WindowsMessageF.LBN_SELCHANGE << 16, hWnd, isSynchronous: false, sender);
         }
 
         public static  unsafe void OnMouseDoubleClick(object sender, MouseButtonEventArgs e)
@@ -26,7 +26,7 @@ namespace WPFC
             HWND__* hWnd = WPFCHelper.GetObjectHwnd(sender);
             int unique_id = WPFCHelper.GetObjectID(sender);
             WPFCWindow wndCtrl = WPFCHelper.GetWindow(sender) as WPFCWindow;
-            wndCtrl.DispatchMessage(0x0111 /*WM_COMMAND*/, (ushort)unique_id | (ushort)WindowsMessageF.LBN_DBLCLK << 16, hWnd, isSynchronous: false, sender);
+            wndCtrl.DispatchMessage(Common.WM_COMMAND, (ushort)unique_id | (ushort)WindowsMessageF.LBN_DBLCLK << 16, hWnd, isSynchronous: false, sender);
         }
 
         #region Private Methods

@@ -54,7 +54,7 @@ namespace WPFC
             int unique_id = WPFCHelper.GetObjectID(sender);
             HWND__* hWnd = WPFCHelper.GetObjectHwnd(sender);
             WPFCWindow wndCtrl = WPFCHelper.GetWindow(sender) as WPFCWindow;
-            wndCtrl.DispatchMessage(0x0111 /*WM_COMMAND*/, (ushort)unique_id | (ushort)WindowsMessageF.LBN_SELCHANGE << 16, hWnd, isSynchronous: false, sender);
+            wndCtrl.DispatchMessage(Common.WM_COMMAND, (ushort)unique_id | (ushort)WindowsMessageF.LBN_SELCHANGE << 16, hWnd, isSynchronous: false, sender);
         }
 
         public static unsafe void OnColumnHeaderClick(object sender, RoutedEventArgs e)
@@ -280,7 +280,7 @@ namespace WPFC
                     CWnd* pCwnd = Module1.CWndFromHandle(WPFCHelper.GetObjectHwnd(listCtrl));
                     if (pCwnd != null)
                     {
-                        for (int i = firstVisibleItem, loop_to1 = firstVisibleItem + viewportHeight; i <= loop_to1; i++)
+                        for (int i = firstVisibleItem, lastVisibleItem = firstVisibleItem + viewportHeight; i <= lastVisibleItem; i++)
                             Module1.RefreshRow((WPFCListCtrl*)pCwnd, i);
                     }
                 }

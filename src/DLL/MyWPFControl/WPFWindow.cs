@@ -202,8 +202,7 @@ namespace WPFC
         }
         public void SetResizable(bool bValue)
         {
-            ResizeMode rm = bValue ? ResizeMode.CanResize : ResizeMode.NoResize;
-            ResizeMode = rm;
+            ResizeMode = bValue ? ResizeMode.CanResize : ResizeMode.NoResize;
         }
         /// <summary>
         /// Access any control on the window by name.
@@ -328,14 +327,12 @@ namespace WPFC
 
         public Button GetDefaultButton(object parent)
         {
-            Button defaultButton = mDefaultButton;
-            return defaultButton != null ? defaultButton : GetButton(parent, "IsDefault");
+            return mDefaultButton ?? GetButton(parent, "IsDefault");
         }
 
         public Button GetCancelButton(object parent)
         {
-            Button cancelButton = mCancelButton;
-            return cancelButton != null ? cancelButton : GetButton(parent, "IsCancel");
+            return mCancelButton ?? GetButton(parent, "IsCancel");
         }
 
         public void SetDefaultButton(Button btn, bool isDefault)
@@ -343,9 +340,8 @@ namespace WPFC
             Debug.Assert(btn != null);
             if (isDefault)
             {
-                Button defaultButton = mDefaultButton;
-                if (defaultButton != null)
-                    defaultButton.IsDefault = false;
+                if (mDefaultButton != null)
+                    mDefaultButton.IsDefault = false;
                 mDefaultButton = btn;
             }
             else
@@ -358,8 +354,7 @@ namespace WPFC
 
         public void SetDefaultButton(int nID)
         {
-            Button defaultButton = mDefaultButton;
-            Button lastDefaultButton = defaultButton != null ? defaultButton : GetDefaultButton(this);
+            Button lastDefaultButton = GetDefaultButton(this);
 
             if (lastDefaultButton != null)
                 lastDefaultButton.IsDefault = false;
@@ -458,7 +453,7 @@ namespace WPFC
         protected override void OnRender(DrawingContext drawingContext)
         {
             base.OnRender(drawingContext);
-            DispatchMessage(15, 0, 0, true, null);
+            DispatchMessage(Common.WM_PAINT, 0, 0, true, null);
         }
         // The main layout grid is the content; a tab window's tabs are the first TabControl in it
         protected override void OnContentChanged(object oldContent, object newContent)
@@ -483,7 +478,7 @@ namespace WPFC
                                         Equals(tag.GetUserData(), "IDCANCELSent")))
                         tag.SetUserData("");
                     else
-                        DispatchMessage(273, 2, 0, true, null);
+                        DispatchMessage(Common.WM_COMMAND, 2, 0, true, null);
                 }
                 else
                     DispatchMessage(16, 0, 0, true, null);

@@ -21,7 +21,7 @@ namespace LambdaUtility
  
 		unsafe void DeleteLambda()
 		{
-			if ((IntPtr)mLambda != (IntPtr)0)
+			if (mLambda != null)
 			{
 				Module1.ReleaseLambda((NativeHandle*)mLambda);
 				Module1.delete((void*)mLambda, 24u);
@@ -31,9 +31,9 @@ namespace LambdaUtility
 
 		unsafe public void Execute(object sender)
 		{
-			NativeLambdaBlock* l = mLambda;
-			var handle = Module1.GetLambdaFunction((NativeHandle*)l);
-			handle(*((int *)l + 1), *((int *)l + 2), *(double*) ((byte *)l + 16));
+			NativeLambdaBlock* block = mLambda;
+			var handle = Module1.GetLambdaFunction((NativeHandle*)block);
+			handle(*((int *)block + 1), *((int *)block + 2), *(double*) ((byte *)block + 16));
 		}
 
 		[HandleProcessCorruptedStateExceptions]

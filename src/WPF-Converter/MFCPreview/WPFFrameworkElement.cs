@@ -17,15 +17,15 @@ namespace WPFC
         {
             if ((e.Source.GetType() == typeof(Border)))
             {
-                Border l = (Border)e.Source;
-                if (l != null)
+                Border border = (Border)e.Source;
+                if (border != null)
                 {
 
-                    ContentControl control = (ContentControl)WPFCHelper.FindChildFromLogicalTree(l, typeof(ContentControl));
+                    ContentControl control = (ContentControl)WPFCHelper.FindChildFromLogicalTree(border, typeof(ContentControl));
                     if (control != null)
                     {
-                        int width = ((int)l.ActualWidth);
-                        int height = ((int)l.ActualHeight);
+                        int width = ((int)border.ActualWidth);
+                        int height = ((int)border.ActualHeight);
                         control.Width = width;
                         control.Height = height;
 
