@@ -381,7 +381,7 @@ namespace WPFC
             Debug.Assert(tag != null, "WPFCHelper::SetImageObjectWithBitmap() needs to have a valid tag property!");
             ushort* nID = (ushort*)(ushort)(tag.GetImageID());
 
-            HBITMAP__* hBitmap = (HBITMAP__*)Module1.LoadImageW(Module1.AfxFindResourceHandle(nID, (ushort*)2), nID, (uint)0, 0, 0, (uint)0x2000);
+            HBITMAP__* hBitmap = (HBITMAP__*)Module1.LoadImageW(Module1.AfxFindResourceHandle(nID, (ushort*)2), nID, 0, 0, 0, 0x2000);
             bool result = SetImageWithBitmapTrasparent(imageObject, hBitmap, true, true);
 
             Module1.DeleteObject(hBitmap);
@@ -411,7 +411,7 @@ namespace WPFC
             Debug.Assert(tag != null, "WPFCHelper::SetImageObjectWithIcon() needs to have a valid tag property!");
             ushort* nID = (ushort*)(ushort)(tag.GetImageID());
 
-            HICON__* hIcon = (HICON__*)Module1.LoadImageW(Module1.AfxFindResourceHandle(nID, (ushort*)14), nID, (uint)1, 0, 0, (uint)0x40);
+            HICON__* hIcon = (HICON__*)Module1.LoadImageW(Module1.AfxFindResourceHandle(nID, (ushort*)14), nID, 1, 0, 0, 0x40);
             if (hIcon == null)
                 return false;
 

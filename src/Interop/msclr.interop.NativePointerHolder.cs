@@ -15,19 +15,19 @@ namespace msclr
 
 			private unsafe void __dtor()
 			{
-				Module1.delete((void*) _ptr);
+				Module1.delete(_ptr);
 			}
 
 			private unsafe void __finalize()
 			{
-				Module1.delete((void*) _ptr);
+				Module1.delete(_ptr);
 			}
 
 			[HandleProcessCorruptedStateExceptions]
 			protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 			{
 				if (disposing)
-					Module1.delete((void*) _ptr);
+					Module1.delete(_ptr);
 				else
 					__finalize();
 			}

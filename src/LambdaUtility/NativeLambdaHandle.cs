@@ -24,7 +24,7 @@ namespace LambdaUtility
 			if (mLambda != null)
 			{
 				Module1.ReleaseLambda((NativeHandle*)mLambda);
-				Module1.delete((void*)mLambda, 24u);
+				Module1.delete(mLambda, 24u);
 				mLambda = null;
 			}
 		}
